@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Destroy : MonoBehaviour {
+	
+	public void destroy(){
+		Object.Destroy (this.gameObject);
+	}
+}

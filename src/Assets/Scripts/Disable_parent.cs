@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Disable_parent : MonoBehaviour {
+	
+	public void disableParent(){
+		this.transform.parent.gameObject.SetActive(false);
+	}
+}

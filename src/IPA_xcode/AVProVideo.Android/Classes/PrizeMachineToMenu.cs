@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class PrizeMachineToMenu : MonoBehaviour
+{
+    public PrizeMachineToMenu()
+    {
+    }
+
+    public void endMenu()
+    {
+        if (PrizeMachineToMenu.status == 0)
+        {
+            base.gameObject.SetActive(value: false);
+            GameObject endMenu = GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().EndMenu;
+            endMenu.SetActive(value: true);
+            endMenu.GetComponent<Animator>().ResetTrigger("restart");
+        }
+        else
+        {
+            this.charS.SetActive(value: true);
+            this.selectChar.gameObject.SetActive(value: true);
+            this.selectChar.Play("characters_menu_appear", -1, 0f);
+        }
+    }
+
+    public static int status = 1;
+
+    public GameObject charS;
+
+    public Animator selectChar;
+}

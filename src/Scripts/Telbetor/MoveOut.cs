@@ -1,0 +1,67 @@
+using UnityEngine;
+
+public class MoveOut : MonoBehaviour {
+
+    public bool left;
+    public float speed;
+	
+	// Update is called once per frame
+	void Update () {
+
+        if (left)
+        {
+            if (transform.position.x > -9)
+            {
+                transform.position -= new Vector3(speed * Time.deltaTime, 0, 0);
+            }
+            else if (!Camera.main.transform.GetComponent<CameraTeleport>().enabled)
+            {
+                Camera.main.transform.position = new Vector3(0, -10, -10);
+                Camera.main.transform.GetComponent<CameraTeleport>().enabled = true;
+                Camera.main.transform.GetChild(1).GetComponent<OffsetChange>().speed = 10;
+
+                GameObject tmp = GameObject.FindGameObjectWithTag("P1");
+                if (CameraTeleport.playNext == "main_menu" || CameraTeleport.playNext == "main_menuFast")
+                    tmp.GetComponent<PlayerControl>().RestartEnd();
+                else if (CameraTeleport.playNext == "gift")
+                    tmp.GetComponent<PlayerControl>().RestartGift();
+                else if (CameraTeleport.playNext == "prize_machine")
+                    tmp.GetComponent<PlayerControl>().RestartGift();
+                else if (CameraTeleport.playNext == "restart")
+                    tmp.GetComponent<PlayerControl>().RestartEnd();
+                else if (CameraTeleport.playNext == "charsFast")
+                    tmp.GetComponent<PlayerControl>().RestartGift();
+                else if (CameraTeleport.playNext == "chars")
+                    tmp.GetComponent<PlayerControl>().RestartGift();
+            }
+        }
+        else
+        {
+            if (transform.position.x < 9)
+            {
+                transform.position += new Vector3(speed * Time.deltaTime, 0, 0);
+            }
+            else if (!Camera.main.transform.GetComponent<CameraTeleport>().enabled)
+            {
+                Camera.main.transform.position = new Vector3(0, -10, -10);
+                Camera.main.transform.GetComponent<CameraTeleport>().enabled = true;
+                Camera.main.transform.GetChild(1).GetComponent<OffsetChange>().speed = 10;
+
+                GameObject tmp = GameObject.FindGameObjectWithTag("P1");
+                if (CameraTeleport.playNext == "main_menu" || CameraTeleport.playNext == "main_menuFast")
+                    tmp.GetComponent<PlayerControl>().RestartEnd();
+                else if (CameraTeleport.playNext == "gift")
+                    tmp.GetComponent<PlayerControl>().RestartGift();
+                else if (CameraTeleport.playNext == "prize_machine")
+                    tmp.GetComponent<PlayerControl>().RestartGift();
+                else if (CameraTeleport.playNext == "restart")
+                    tmp.GetComponent<PlayerControl>().RestartEnd();
+                else if (CameraTeleport.playNext == "charsFast")
+                    tmp.GetComponent<PlayerControl>().RestartGift();
+                else if (CameraTeleport.playNext == "chars")
+                    tmp.GetComponent<PlayerControl>().RestartGift();
+            }
+        }
+        
+    }
+}
