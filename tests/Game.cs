@@ -14,7 +14,7 @@ static class Game {
 	}
 
 	// Plays the actions, each of which must go through, and no script may fail.
-	public static Play Do(this Play play, params string[] actions) {
+	public static Play Act(this Play play, params string[] actions) {
 		foreach (string action in actions) {
 			string said = play.Do(action);
 			if (!action.StartsWith("show")) Assert.True(said == "", action + ": " + said);
