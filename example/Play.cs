@@ -13,11 +13,13 @@ public sealed class Play {
 
 	public Play(GameScene scene) { this.scene = scene; }
 
-	// A fresh run: GameScene loaded and its first frame played; a seed makes the run repeatable.
-	public static Play Start(int? seed = null) {
+	// A fresh run: GameScene loaded (inspector values changed by setup, if any) and its first frame
+	// played; a seed makes the run repeatable.
+	public static Play Start(int? seed = null, Action<GameScene> setup = null) {
 		Host.FreshRun(typeof(Refs).Assembly);
 		if (seed.HasValue) UnityEngine.Random.InitState(seed.Value);
 		var play = new Play(GameScene.Load());
+		setup?.Invoke(play.scene);
 		Host.Frame();
 		return play;
 	}

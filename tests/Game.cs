@@ -7,10 +7,10 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 static class Game {
-	public static Play Start(int seed = 1) {
+	public static Play Start(int seed = 1, Action<GameScene> setup = null) {
 		string data = Path.Combine(Path.GetTempPath(), "drillup-tests", Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("DRILLUP_DATA", data);
-		return Play.Start(seed);
+		return Play.Start(seed, setup);
 	}
 
 	// Plays the actions, each of which must go through, and no script may fail.
