@@ -96,7 +96,9 @@ public sealed class GameScene {
 		GameObject bone = Host.Prefab(Obj("bone", null, typeof(Destroy)));
 		Obj("bone_sprite", bone.transform, typeof(SpriteRenderer));
 		GameObject charDie = Host.Prefab(Obj("char_die", null));
-		Obj("char_die_inner", charDie.transform, typeof(Animator), typeof(GameOverSetup));
+		GameObject dying = Obj("char_die_inner", charDie.transform, typeof(Animator), typeof(GameOverSetup));
+		Polygon(dying);
+		dying.AddComponent<LavaBubbleHero>().lava_inside = lavaBubble;
 		GameObject elevatorBackground = Host.Prefab(Obj("elevator_background", null, typeof(Animator), typeof(SpriteRenderer), typeof(Destroy)));
 		var rock = Host.Prefab(Obj("rock", null, typeof(SpriteRenderer))).AddComponent<RockMovement>();
 		rock.tag = "Rock";
@@ -418,8 +420,7 @@ public sealed class GameScene {
 				if (i == 0) Obj("no", character.transform, typeof(SpriteRenderer), typeof(NoScript));
 			}
 		}
-		GameObject drill = Obj("drill", p1.transform, typeof(LavaBubbleHero));
-		drill.GetComponent<LavaBubbleHero>().lava_inside = lavaBubble;
+		GameObject drill = Obj("drill", p1.transform);
 		Polygon(drill, false);
 		var hit = drill.AddComponent<HitTrigger>();
 		hit.scoreText = scoreText.GetComponent<Animator>();
