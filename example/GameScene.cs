@@ -268,7 +268,7 @@ public sealed class GameScene {
 		ground.AddComponent<LavaBubbleGround>().lava_inside = lavaBubble;
 
 		// The menus.
-		GameObject mainMenu = Ui("MainMenu", canvas.transform, typeof(Animator), typeof(Disable), typeof(PlayMenuSound), typeof(PlaySound));
+		GameObject mainMenu = Ui("MainMenu", canvas.transform, typeof(Animator), typeof(Disable), typeof(PlayMenuSound));
 		var main = mainMenu.AddComponent<Main_menu>();
 		main.best = Label("Best", mainMenu.transform);
 		localizations.bestScore = Label("BestLabel", mainMenu.transform);
@@ -281,7 +281,7 @@ public sealed class GameScene {
 		mute.muteOn = Art("mute_on");
 		mute.muteOff = Art("mute_off");
 
-		GameObject gemsMenu = Off(Ui("GemsMenu", canvas.transform, typeof(Animator), typeof(Disable), typeof(checkAppearing), typeof(checkDisappearing)));
+		GameObject gemsMenu = Off(Ui("GemsMenu", canvas.transform, typeof(Animator), typeof(Disable), typeof(PlaySound), typeof(checkAppearing), typeof(checkDisappearing)));
 		GameObject gemsCount = Ui("Gems", gemsMenu.transform, typeof(Text));
 		gemsCount.AddComponent<GemsUpdate>().gems = gemsCount.GetComponent<Text>();
 
@@ -326,7 +326,7 @@ public sealed class GameScene {
 		GameObject inGameScore = Off(Ui("InGameScore", canvas.transform));
 		GameObject scoreText = Ui("ScoreText", inGameScore.transform, typeof(Text), typeof(Animator), typeof(ScoreUpdate));
 
-		GameObject endMenu = Off(Ui("EndMenu", canvas.transform, typeof(Animator), typeof(Disable), typeof(PlaySound)));
+		GameObject endMenu = Off(Ui("EndMenu", canvas.transform, typeof(Animator), typeof(Disable)));
 		var endSetup = endMenu.AddComponent<EndMenuSetup>();
 		localizations.score = Label("ScoreLabel", endMenu.transform);
 		Ui("EndScore", endMenu.transform, typeof(Text), typeof(EndScore));

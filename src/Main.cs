@@ -23,7 +23,7 @@ public class PlaySoundLocalParent : MonoBehaviour {
 		Sounds.manager.GetComponent<Sounds>().PlayMusic(GetComponentInParent<AudioSource>());
 	}
 	public void playSoundPitch(int sound){
-		GetComponents<AudioSource>()[sound].pitch= Random.Range(0.9f,1.1f);
+		GetComponentInParent<AudioSource>().pitch= Random.Range(0.9f,1.1f);
 		Sounds.manager.GetComponent<Sounds>().PlayOnce(GetComponentInParent<AudioSource>());
 	}
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlayNext : MonoBehaviour {
 
-	public static string playNext;
+	public static string playNext { get { return CameraTeleport.playNext; } }
 	public GameObject gift;
 	public GameObject prize_machine;
 
