@@ -107,8 +107,11 @@ public class MenuTests {
 			add.addHero();
 			return PlayerPrefs.GetInt("selected") + 1;
 		}
-		Assert.DoesNotContain(Pick(2, 3, 4), new[] { 2, 3, 4 });
-		Assert.Equal(1, SetupPrizeText.status);
+		for (int i = 0; i < 10; i++) {
+			PlayerPrefs.SetInt("lastLoss", 1);
+			Assert.DoesNotContain(Pick(2, 3, 4), new[] { 2, 3, 4 });
+			Assert.Equal(1, SetupPrizeText.status);
+		}
 		PlayerPrefs.SetInt("lastLoss", 0);
 		Assert.DoesNotContain(Pick(2, 3, 4, 5), new[] { 2, 3, 4, 5 });
 		Assert.Equal(1, PlayerPrefs.GetInt("lastLoss"));

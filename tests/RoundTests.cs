@@ -38,9 +38,12 @@ public class RoundTests {
 	public void J1_PrefsSurviveARestart() {
 		Game.Start().Act(ToLavaDeath);
 		string laikas = PlayerPrefs.GetString("laikas");
+		PlayerPrefs.SetInt("selected", 4);
+		PlayerPrefs.Save();
 		Play.Start();
 		Assert.Equal(laikas, PlayerPrefs.GetString("laikas"));
 		Assert.Equal("1", TextOf("Best").text);
+		Assert.Equal("char5", GameObject.FindGameObjectWithTag("Player").name);
 	}
 
 	[Fact]
@@ -104,6 +107,45 @@ public class RoundTests {
 	}
 
 	[Fact]
+	public void J7_EndMenuLinesAndTheirPlaces() {
+		float[] Places(Play play) {
+			return play.scene.refs.EndMenu.GetComponent<EndMenuSetup>().buttons.Select(b => b.GetComponent<RectTransform>().anchoredPosition.y).ToArray();
+		}
+		Play play = Game.Start().Act(ToPlay).Act("tap", "wait 2");
+		EndMenuSetup end = play.scene.refs.EndMenu.GetComponent<EndMenuSetup>();
+		Assert.Equal(new[] { end.gift }, end.buttons);
+		Assert.Equal(new[] { -49f }, Places(play));
+		PlayerPrefs.SetString("laikas", System.DateTime.UtcNow.AddHours(1).ToString());
+		for (int round = 2; round <= 6; round++) {
+			play.Act("click Retry restart", "event EndMenu disable", "wait 3", "tap", "wait 2");
+			if (round == 4) Assert.Equal(new[] { end.share }, end.buttons);
+			if (round == 5) Assert.Equal(new[] { end.freeGems }, end.buttons);
+			if (round == 5) Assert.Contains("[Ads] interstitial shown", Host.Calls);
+		}
+		Assert.Equal(0, AdsManager.skaitliukas);
+		Assert.DoesNotContain("[Heyzap] interstitial shown", Host.Calls);
+		PlayerPrefs.SetString("laikas", System.DateTime.UtcNow.ToString());
+		for (int round = 1; round <= 5; round++) play.Act("click Retry restart", "event EndMenu disable", "wait 3", "tap", "wait 0.2", "touch drill circle", "touch drill lava", "event char_die_inner gameOverSetup");
+		Assert.Equal(new[] { end.freeGems, end.gift, end.share }, end.buttons);
+		Assert.Equal(new[] { 33f, -49f, -131f }, Places(play));
+		PlayerPrefs.SetInt("gems", 200);
+		play.Act("click Retry restart", "event EndMenu disable", "wait 3", "tap", "wait 0.2", "touch drill circle", "touch drill lava", "event char_die_inner gameOverSetup");
+		Assert.Equal(new[] { end.spin, end.gift, end.share }, end.buttons);
+		Assert.Equal(new[] { 33f, -51f, -131f }, Places(play));
+	}
+
+	[Fact]
+	public void J7_AchievementsFollowTheScoreAndTheElevators() {
+		foreach ((int score, int elevators, string[] unlocked) in new[] { (9, 0, new string[0]), (10, 1, new[] { "1", "4" }), (100, 3, new[] { "1", "2", "3", "4", "5", "6" }) }) {
+			Play play = Game.Start().Act(ToScore).Act("show");
+			Refs.score = score;
+			Refs.elevators = elevators;
+			play.Act("touch drill lava", "event char_die_inner gameOverSetup");
+			Assert.Equal(unlocked.Select(n => "[PlayGames] unlock YOUR_ACHIEVEMENT_ID_" + n), Host.Calls.Where(c => c.Contains("unlock")));
+		}
+	}
+
+	[Fact]
 	public void J8_RetryStartsANewRound() {
 		Play play = Game.Start().Act(ToLavaDeath).Act("click Retry restart");
 		Refs refs = play.scene.refs;
@@ -119,8 +161,13 @@ public class RoundTests {
 		Assert.True(Host.Find("TutorialHand").activeSelf);
 		Assert.True(GameObject.FindGameObjectWithTag("P1").GetComponent<PlayerControl>().enabled);
 		Assert.Equal(9, refs.SpawnCircles.GetComponent<SpawnCircles>().circles.Count);
-		play.Act("tap", "wait 0.2", "touch drill circle");
+		play.Act("event EndMenu disable", "tap", "wait 0.2", "touch drill circle");
 		Assert.Equal(1, Refs.score);
+		Transform part = GameObject.FindGameObjectWithTag("Player").transform.GetChild(1).GetChild(0);
+		Vector3 place = part.localPosition;
+		part.localPosition = new Vector3(5, 5, 0);
+		play.Act("touch drill lava", "event char_die_inner gameOverSetup", "click Retry restart");
+		Assert.Equal(place.ToString(), part.localPosition.ToString());
 	}
 
 	[Fact]
@@ -135,5 +182,13 @@ public class RoundTests {
 		Assert.False(GameObject.FindGameObjectWithTag("P1").GetComponent<PlayerControl>().enabled);
 		play.Act("event EndMenu disable", "click Play startGame");
 		Assert.Equal(2, AdsManager.skaitliukas);
+
+		play = Game.Start().Act(ToLavaDeath).Act("click Gift gift", "event EndMenu disable", "wait 3", "tap", "event GiftBox appear 1", "event GiftBox endMenuAgain");
+		play.Act("click BackToMenu restart", "wait 0.6");
+		Assert.Equal("main_menu", CameraTeleport.playNext);
+		Assert.False(play.scene.refs.MainMenu.activeSelf);
+		play.Act("wait 0.2");
+		Assert.True(play.scene.refs.MainMenu.activeSelf);
+		Assert.Equal("mainmenu_anim2", play.scene.refs.MainMenu.GetComponent<Animator>().state);
 	}
 }
