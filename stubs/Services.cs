@@ -97,51 +97,51 @@ namespace Heyzap {
 		public string Position;
 	}
 
-	public static class HZInterstitialAd {
-		public delegate void AdDisplayListener(string adState, string adTag);
-		static AdDisplayListener listener;
-		static bool available;
+	// A placement's ad: Fetch makes one available; showing it uses it up.
+	sealed class Placement {
+		public Action<string, string> listener;
+		public bool available;
 
-		public static void SetDisplayListener(AdDisplayListener l) { listener = l; }
-		public static bool IsAvailable() { return available; }
-		public static void Fetch() {
+		public void Fetch() {
 			available = true;
 			listener?.Invoke("available", "");
 		}
-		public static void Show() {
+		public bool Show(string shown) {
 			if (!available) {
 				listener?.Invoke("failed", "");
-				return;
+				return false;
 			}
 			available = false;
-			Host.Log("[Heyzap] interstitial shown");
+			Host.Log(shown);
 			listener?.Invoke("show", "");
-			listener?.Invoke("hide", "");
+			return true;
+		}
+	}
+
+	public static class HZInterstitialAd {
+		public delegate void AdDisplayListener(string adState, string adTag);
+		static Placement ad = new Placement();
+
+		public static void SetDisplayListener(AdDisplayListener l) { ad.listener = l.Invoke; }
+		public static bool IsAvailable() { return ad.available; }
+		public static void Fetch() { ad.Fetch(); }
+		public static void Show() {
+			if (ad.Show("[Heyzap] interstitial shown")) ad.listener?.Invoke("hide", "");
 		}
 	}
 
 	public static class HZIncentivizedAd {
 		public delegate void AdDisplayListener(string adState, string adTag);
-		static AdDisplayListener listener;
-		static bool available;
+		static Placement ad = new Placement();
 
-		public static void SetDisplayListener(AdDisplayListener l) { listener = l; }
-		public static bool IsAvailable() { return available; }
-		public static void Fetch() {
-			available = true;
-			listener?.Invoke("available", "");
-		}
+		public static void SetDisplayListener(AdDisplayListener l) { ad.listener = l.Invoke; }
+		public static bool IsAvailable() { return ad.available; }
+		public static void Fetch() { ad.Fetch(); }
 		// Watched to the end unless Host.VideosWatched says not.
 		public static void Show() {
-			if (!available) {
-				listener?.Invoke("failed", "");
-				return;
-			}
-			available = false;
-			Host.Log("[Heyzap] rewarded video shown" + (Host.VideosWatched ? "" : ", not watched to the end"));
-			listener?.Invoke("show", "");
-			listener?.Invoke(Host.VideosWatched ? "incentivized_result_complete" : "incentivized_result_incomplete", "");
-			listener?.Invoke("hide", "");
+			if (!ad.Show("[Heyzap] rewarded video shown" + (Host.VideosWatched ? "" : ", not watched to the end"))) return;
+			ad.listener?.Invoke(Host.VideosWatched ? "incentivized_result_complete" : "incentivized_result_incomplete", "");
+			ad.listener?.Invoke("hide", "");
 		}
 	}
 
