@@ -19,9 +19,13 @@ public sealed class GameScene {
 		return scene;
 	}
 
+	// A scene object; a child starts at its parent's place, as a scene file lays out local values.
 	static GameObject Obj(string name, Transform parent, params Type[] types) {
 		var go = new GameObject(name, types);
-		if (parent != null) go.transform.parent = parent;
+		if (parent == null) return go;
+		go.transform.parent = parent;
+		go.transform.localPosition = Vector3.zero;
+		go.transform.localScale = new Vector3(1, 1, 1);
 		return go;
 	}
 	static GameObject Ui(string name, Transform parent, params Type[] types) {

@@ -115,6 +115,7 @@ public class HazardTests {
 		Assert.False(Camera.main.GetComponent<CameraMovement>().enabled);
 		play.Act("wait 1");
 		Assert.Equal(new Vector3(0, 4.98f, 10).ToString(), elevator.transform.localPosition.ToString());
+		Assert.Equal(-0.013f, Driller.position.x, 3);
 		Assert.NotNull(Host.Find("elevator_background(Clone)"));
 		Assert.Contains("start", Host.Find("elevator_anim").GetComponent<Animator>().triggers);
 		Assert.Equal(6, Refs.score);
