@@ -86,8 +86,8 @@ public sealed class Play {
 
 	string Show() {
 		Refs refs = scene.refs;
-		var shown = refs.MainMenu.transform.parent.gameObject.GetComponentsInChildren<Transform>()
-			.Where(t => t.parent == refs.MainMenu.transform.parent).Select(t => t.gameObject)
+		Transform canvas = refs.MainMenu.transform.parent;
+		var shown = Enumerable.Range(0, canvas.childCount).Select(i => canvas.GetChild(i).gameObject)
 			.Concat(new[] { refs.Gifts, refs.PrizeMachine, refs.CharSelect, refs.Elevator })
 			.Where(g => g.activeInHierarchy).Select(g => g.name);
 		Transform driller = GameObject.FindGameObjectWithTag("P1").transform;
@@ -95,7 +95,7 @@ public sealed class Play {
 			"menus: " + string.Join(", ", shown),
 			string.Format(CultureInfo.InvariantCulture, "score {0}, best {1}, gems {2}, selected char{3}, camera y {4:F2}, driller {5}",
 				Refs.score, PlayerPrefs.GetInt("best"), PlayerPrefs.GetInt("gems"), PlayerPrefs.GetInt("selected") + 1, Camera.main.transform.position.y, driller.position),
-			"texts: " + string.Join(" | ", refs.MainMenu.transform.parent.gameObject.GetComponentsInChildren<Text>()
+			"texts: " + string.Join(" | ", canvas.GetComponentsInChildren<Text>()
 				.Where(t => t.enabled && t.text != "").Select(t => t.name + " \"" + t.text + "\"")),
 		};
 		lines.AddRange(Host.Calls.Select(c => "  " + c));
