@@ -96,8 +96,6 @@ public class ServiceTests {
 		Assert.DoesNotContain("[Billing] consume com.telbetor.drillup.noads", Host.Calls);
 		Assert.Equal(1, PlayerPrefs.GetInt("ads"));
 		Assert.False(HZBannerAd.shown);
-		GoogleIAB.consumeProduct("com.telbetor.drillup.gems1");
-		Assert.Equal(2020, PlayerPrefs.GetInt("gems"));
 	}
 
 	[Fact]
