@@ -163,7 +163,7 @@ namespace StandIn {
 		}
 
 		internal static GameObject FindWithTag(string tag) {
-			if (tagged.TryGetValue(tag, out GameObject found) && !found.destroyed && found.tag == tag && found.activeInHierarchy) return found;
+			if (tagged.TryGetValue(tag, out GameObject found) && found != null && found.tag == tag && found.activeInHierarchy) return found;
 			found = FindAllWithTag(tag).FirstOrDefault();
 			tagged[tag] = found;
 			return found;
