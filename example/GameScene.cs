@@ -60,17 +60,19 @@ public sealed class GameScene {
 		return c;
 	}
 	static Texture2D Blank(int width, int height) { return new Texture2D(width, height); }
+	// A sound manager: its sources, and a placeholder clip in each of its clip fields.
+	static void SoundManager<T>(int sources) where T : MonoBehaviour {
+		T manager = Obj(typeof(T).Name, null).AddComponent<T>();
+		for (int i = 0; i < sources; i++) manager.gameObject.AddComponent<AudioSource>();
+		foreach (var f in typeof(T).GetFields().Where(f => f.FieldType == typeof(AudioClip))) f.SetValue(manager, new AudioClip { name = f.Name });
+	}
 
 	void Build() {
 		refs = Obj("Refs", null, typeof(Refs)).GetComponent<Refs>();
 		refs.tag = "Refs";
 
-		var sounds = Obj("Sounds", null).AddComponent<Sounds>();
-		for (int i = 0; i < 39; i++) sounds.gameObject.AddComponent<AudioSource>();
-		foreach (var f in typeof(Sounds).GetFields().Where(f => f.FieldType == typeof(AudioClip))) f.SetValue(sounds, new AudioClip { name = f.Name });
-		var menuSounds = Obj("MenuSounds", null).AddComponent<MenuSounds>();
-		for (int i = 0; i < 10; i++) menuSounds.gameObject.AddComponent<AudioSource>();
-		foreach (var f in typeof(MenuSounds).GetFields().Where(f => f.FieldType == typeof(AudioClip))) f.SetValue(menuSounds, new AudioClip { name = f.Name });
+		SoundManager<Sounds>(39);
+		SoundManager<MenuSounds>(10);
 		var lavaSound = Obj("FadeLavaSound", null, typeof(AudioSource)).AddComponent<FadeLavaSound>();
 		lavaSound.GetComponent<AudioSource>().volume = 0;
 		lavaSound.fadeSpeed = 1;

@@ -11,6 +11,11 @@ public class HazardTests {
 
 	static SpawnCircles Spawner(GameScene scene) { return scene.refs.SpawnCircles.GetComponent<SpawnCircles>(); }
 	static Transform Driller { get { return GameObject.FindGameObjectWithTag("P1").transform; } }
+	// A round in which the elevator comes at the first chance, played until it waits beside the shaft.
+	static Play ElevatorWaiting() {
+		return Game.Start(1, scene => scene.refs.elevatorController.appearPossibility = 100).Act(ToScore).Act("wait 3.6");
+	}
+
 	static AudioSource Sound(int index) { return Sounds.manager.GetComponents<AudioSource>()[index]; }
 
 	[Fact]
@@ -106,7 +111,7 @@ public class HazardTests {
 
 	[Fact]
 	public void J10_RidingTheElevatorLaysANewField() {
-		Play play = Game.Start(1, scene => scene.refs.elevatorController.appearPossibility = 100).Act(ToScore).Act("wait 3.6");
+		Play play = ElevatorWaiting();
 		GameObject elevator = play.scene.refs.Elevator;
 		Driller.position = Host.Find("elevator_outer").transform.position;
 		play.Act("tap", "touch drill elevator_outer");
@@ -134,7 +139,7 @@ public class HazardTests {
 
 	[Fact]
 	public void J10_TheElevatorHurriesOffAtGameOver() {
-		Play play = Game.Start(1, scene => scene.refs.elevatorController.appearPossibility = 100).Act(ToScore).Act("wait 3.6");
+		Play play = ElevatorWaiting();
 		GameObject elevator = play.scene.refs.Elevator;
 		float side = Mathf.Sign(elevator.transform.localPosition.x);
 		play.Act("touch drill lava", "event char_die_inner gameOverSetup", "wait 0.1");
