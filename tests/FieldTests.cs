@@ -132,18 +132,29 @@ public class FieldTests {
 			Transform landing = kind == "Big" ? tenth.transform.GetChild(1).GetChild(0) : tenth.GetComponentsInChildren<CircleCollider2D>().First(c => c.name == "circle").transform;
 			Transform driller = GameObject.FindGameObjectWithTag("P1").transform;
 			string gem = kind == "Big" ? "gem_red(Clone)" : "gem(Clone)";
-			int before = Host.FindAll(gem).Count();
+			GameObject[] before = Host.FindAll(gem).ToArray();
 			driller.parent = null;
 			driller.position = landing.position + new Vector3(0, -0.1f, 0);
 			play.Act("tap", "touch drill circle");
-			Assert.Equal(before + (kind == "Big" ? 1 : 4), Host.FindAll(gem).Count());
+			Vector2[] added = Host.FindAll(gem).Except(before).Select(g => (Vector2)g.transform.position).ToArray();
+			Assert.Equal(kind == "Big" ? 1 : 4, added.Length);
+			if (kind == "Simple" || kind == "WindUp") {
+				// On a ring around the circle, a quarter turn apart.
+				Transform scaled = tenth.transform.GetChild(0);
+				float ring = scaled.localScale.x * (scaled.GetChild(0).GetComponent<CircleCollider2D>().radius + 0.6f);
+				Vector2 centre = tenth.transform.position;
+				Assert.All(added, g => Assert.Equal(ring, (g - centre).magnitude, 0.01f));
+				Vector2 first = added[0] - centre, second = added[1] - centre;
+				Assert.Equal(0, (added[2] - centre + first).magnitude, 0.01f);
+				Assert.Equal(0, first.x * second.x + first.y * second.y, 0.01f);
+			}
 			driller.parent = null;
 			driller.position = spawn.circles[0].transform.position;
 			play.Act("tap", "touch drill circle");
 			driller.parent = null;
 			driller.position = landing.position + new Vector3(0, -0.1f, 0);
 			play.Act("tap", "touch drill circle");
-			Assert.Equal(before + (kind == "Big" ? 1 : 4), Host.FindAll(gem).Count());
+			Assert.Equal(before.Length + (kind == "Big" ? 1 : 4), Host.FindAll(gem).Count());
 		}
 	}
 }

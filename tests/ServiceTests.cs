@@ -28,7 +28,7 @@ public class ServiceTests {
 			Host.VideosWatched = watched;
 			play.Act("click FreeGems freeGems");
 			Assert.Equal(0, AdsManager.skaitliukas);
-			Assert.False(play.scene.refs.EndMenu.activeSelf || play.scene.refs.gemsUpdate.activeSelf);
+			Assert.True(play.scene.refs.EndMenu.activeSelf && play.scene.refs.gemsUpdate.activeSelf);
 			Assert.Equal(watched ? 20 : 0, PlayerPrefs.GetInt("gems"));
 			Assert.Equal(watched, play.scene.refs.Reward.activeSelf);
 			Assert.Equal(1, Time.timeScale);
@@ -48,6 +48,10 @@ public class ServiceTests {
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Music.mute);
 		Assert.True(button.interactable);
+		Host.VideosWatched = false;
+		play.Act("click FreeGemsMore freeGems");
+		Assert.Equal(20, PlayerPrefs.GetInt("gems"));
+		Assert.True(play.scene.refs.gemsUpdate.activeSelf);
 
 		play = Game.Start();
 		HZInterstitialAd.Fetch();
@@ -55,9 +59,11 @@ public class ServiceTests {
 		Assert.Equal(20, PlayerPrefs.GetInt("gems"));
 		Assert.True(play.scene.refs.Reward.activeSelf);
 		Host.VideosWatched = false;
-		HZIncentivizedAd.Fetch();
 		HZIncentivizedAd.Show();
+		Assert.Contains("[Heyzap] rewarded video shown, not watched to the end", Host.Calls);
 		Assert.Equal(20, PlayerPrefs.GetInt("gems"));
+		HZIncentivizedAd.SetDisplayListener(delegate { });
+		HZIncentivizedAd.Show();
 		play.Act("event EndMenu disable").Act(ToMore);
 		Assert.False(Host.Find("FreeGemsMore").GetComponent<Button>().interactable);
 		Assert.Equal("FreeGemsMore is not interactable", play.Do("click FreeGemsMore freeGems"));

@@ -125,7 +125,7 @@ public class AdsManager : MonoBehaviour {
 			Time.timeScale=1; 
 			Sounds.manager.GetComponent<Sounds>().GetComponents<AudioSource>()[35].mute=false;
 			FadeLavaSound.manager.GetComponent<AudioSource>().mute=false;
-			if (!HZInterstitialAd.IsAvailable ()){
+			if (!HZIncentivizedAd.IsAvailable ()){
 				HZIncentivizedAd.Fetch();}
 		}
 		if ( adState.Equals("click") ){
@@ -142,7 +142,7 @@ public class AdsManager : MonoBehaviour {
 		if ( adState.Equals("fetch_failed") ){
 		}
 		if ( adState.Equals("incentivized_result_complete") ){
-			if (!HZInterstitialAd.IsAvailable ()){
+			if (!HZIncentivizedAd.IsAvailable ()){
 				HZIncentivizedAd.Fetch();}
 		
 			PlayerPrefs.SetInt("gems",PlayerPrefs.GetInt("gems")+reward);
@@ -153,7 +153,7 @@ public class AdsManager : MonoBehaviour {
 			GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().Reward.SetActive(true);
 		}
 		if ( adState.Equals("incentivized_result_incomplete") ){
-			if (!HZInterstitialAd.IsAvailable ()){
+			if (!HZIncentivizedAd.IsAvailable ()){
 				HZIncentivizedAd.Fetch();}
 		
 			Time.timeScale=1; 

@@ -40,6 +40,8 @@ public class FreeGemsEnd : MonoBehaviour {
 				Time.timeScale = 1;
 				Sounds.manager.GetComponent<Sounds>().GetComponents<AudioSource>()[35].mute = false;
 				FadeLavaSound.manager.GetComponent<AudioSource>().mute = false;
+				GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().gemsUpdate.SetActive(true);
+				GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().EndMenu.SetActive(true);
 				
 				if (ret == true) {
 					PlayerPrefs.SetInt("gems", (PlayerPrefs.GetInt("gems") + AdsManager.reward));

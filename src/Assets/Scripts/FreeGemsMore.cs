@@ -57,6 +57,7 @@ public class FreeGemsMore : MonoBehaviour {
 					g.transform.GetComponentInParent<Animator>().Play("gems_menu_addcoins", -1, 0);
 						
 				}
+				g.SetActive(true);
 			});
 			
 			MyAdsManager.Instance.ShowAds(eMyAdsTypes.REWARDED_VIDEO, "rewardedVideoZone");
