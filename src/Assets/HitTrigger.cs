@@ -47,15 +47,12 @@ public class HitTrigger : MonoBehaviour {
                     CircleStart cs = target.transform.parent.transform.parent.GetComponent<CircleStart> ();
                     if (cs.number % 5 == 0 && !cs.multipleGemsPick) {
                         float angle = Random.Range (0, 360);
-                        Vector3 vector = Quaternion.AngleAxis (angle, Vector3.forward) * Vector3.up;
-                        Vector3 previousGemPos = vector.normalized * target.transform.parent.transform.parent.transform.GetChild (0).localScale.x * (target.transform.parent.transform.parent.transform.GetChild (0).GetChild (0).GetComponent<CircleCollider2D> ().radius + 0.6f) + new Vector3 (target.transform.parent.transform.parent.transform.position.x, target.transform.parent.transform.parent.transform.position.y, 0);
                         cs.multipleGemsPick = true;
                         for (int j = 0; j < 4; j++) {
                             Vector3 gemPos = Quaternion.AngleAxis (angle, Vector3.forward) * Vector3.up;
                             gemPos = gemPos.normalized * target.transform.parent.transform.parent.transform.GetChild (0).localScale.x * (target.transform.parent.transform.parent.transform.GetChild (0).GetChild (0).GetComponent<CircleCollider2D> ().radius + 0.6f) + new Vector3 (target.transform.parent.transform.parent.transform.position.x, target.transform.parent.transform.parent.transform.position.y, 0);
                             Instantiate (GameObject.FindGameObjectWithTag ("Refs").GetComponent<Refs> ().SpawnCircles.GetComponent<SpawnCircles> ().gem, new Vector2 (gemPos.x, gemPos.y), Quaternion.identity);
                             angle += 90;
-                            previousGemPos = gemPos;
                         }
                     }
                 }
@@ -105,15 +102,12 @@ public class HitTrigger : MonoBehaviour {
                 SetupWindup cs = target.transform.parent.transform.parent.GetComponent<SetupWindup> ();
                 if (cs.number % 5 == 0 && !cs.multipleGemsPick) {
                     float angle = Random.Range (0, 360);
-                    Vector3 vector = Quaternion.AngleAxis (angle, Vector3.forward) * Vector3.up;
-                    Vector3 previousGemPos = vector.normalized * target.transform.parent.transform.parent.transform.GetChild (0).localScale.x * (target.transform.parent.transform.parent.transform.GetChild (0).GetChild (0).GetComponent<CircleCollider2D> ().radius + 0.6f) + new Vector3 (target.transform.parent.transform.parent.transform.position.x, target.transform.parent.transform.parent.transform.position.y, 0);
                     cs.multipleGemsPick = true;
                     for (int j = 0; j < 4; j++) {
                         Vector3 gemPos = Quaternion.AngleAxis (angle, Vector3.forward) * Vector3.up;
                         gemPos = gemPos.normalized * target.transform.parent.transform.parent.transform.GetChild (0).localScale.x * (target.transform.parent.transform.parent.transform.GetChild (0).GetChild (0).GetComponent<CircleCollider2D> ().radius + 0.6f) + new Vector3 (target.transform.parent.transform.parent.transform.position.x, target.transform.parent.transform.parent.transform.position.y, 0);
                         Instantiate (GameObject.FindGameObjectWithTag ("Refs").GetComponent<Refs> ().SpawnCircles.GetComponent<SpawnCircles> ().gem, new Vector2 (gemPos.x, gemPos.y), Quaternion.identity);
                         angle += 90;
-                        previousGemPos = gemPos;
                     }
                 }
             }

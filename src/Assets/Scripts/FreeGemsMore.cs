@@ -44,6 +44,7 @@ public class FreeGemsMore : MonoBehaviour {
 				Time.timeScale = 1;
 				Sounds.manager.GetComponent<Sounds>().GetComponents<AudioSource>()[35].mute = false;
 				FadeLavaSound.manager.GetComponent<AudioSource>().mute = false;
+				g.SetActive(true);
 				
 				if (ret == true) {
 					PlayerPrefs.SetInt("gems", (PlayerPrefs.GetInt("gems") + AdsManager.reward));
@@ -52,12 +53,10 @@ public class FreeGemsMore : MonoBehaviour {
 					
 					updateButton();
 					
-					g.SetActive(true);
 					g.GetComponent<GemsUpdate>().updateGems();
 					g.transform.GetComponentInParent<Animator>().Play("gems_menu_addcoins", -1, 0);
 						
 				}
-				g.SetActive(true);
 			});
 			
 			MyAdsManager.Instance.ShowAds(eMyAdsTypes.REWARDED_VIDEO, "rewardedVideoZone");
