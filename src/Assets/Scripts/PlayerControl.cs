@@ -4,13 +4,9 @@ using UnityEngine;
 
 public class PlayerControl : MonoBehaviour
 {
-    public PlayerControl()
-    {
-    }
-
     private void Awake()
     {
-        this.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("selected")).gameObject.SetActive(value: true);
+        this.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("selected")).gameObject.SetActive(true);
     }
 
     private void Start()
@@ -42,9 +38,9 @@ public class PlayerControl : MonoBehaviour
         this.transform.rotation = Quaternion.identity;
         for (int i = 0; i < this.transform.GetChild(0).transform.childCount; i++)
         {
-            this.transform.GetChild(0).GetChild(i).gameObject.SetActive(value: false);
+            this.transform.GetChild(0).GetChild(i).gameObject.SetActive(false);
         }
-        this.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("selected")).gameObject.SetActive(value: true);
+        this.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("selected")).gameObject.SetActive(true);
         this.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("selected")).GetComponent<Animator>().Play("char1_jump", -1, 0f);
         this.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("selected")).GetChild(0).GetComponent<SpriteRenderer>().sortingOrder = 24;
         this.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("selected")).GetChild(1).GetChild(0)
@@ -63,10 +59,9 @@ public class PlayerControl : MonoBehaviour
         }
         this.transform.GetComponentInChildren<HitTrigger>().enabled = true;
         this.transform.GetComponentInChildren<GemCollect>().enabled = true;
-        PolygonCollider2D[] componentsInChildren = this.transform.GetComponentsInChildren<PolygonCollider2D>();
-        foreach (PolygonCollider2D polygonCollider2D in componentsInChildren)
+        foreach (PolygonCollider2D collider in this.transform.GetComponentsInChildren<PolygonCollider2D>())
         {
-            polygonCollider2D.enabled = true;
+            collider.enabled = true;
         }
         Camera.main.GetComponent<CameraMovement>().enabled = false;
         this.InGameMenu.GetComponent<Animator>().Play("in_game_menu_appear", -1, 0f);
@@ -114,25 +109,22 @@ public class PlayerControl : MonoBehaviour
         {
             UnityEngine.Object.Destroy(circle);
         }
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Gem");
-        foreach (GameObject gameObject in array)
+        foreach (GameObject gem in GameObject.FindGameObjectsWithTag("Gem"))
         {
-            UnityEngine.Object.Destroy(gameObject);
+            UnityEngine.Object.Destroy(gem);
         }
-        GameObject[] array2 = GameObject.FindGameObjectsWithTag("Rock");
-        foreach (GameObject gameObject2 in array2)
+        foreach (GameObject rock in GameObject.FindGameObjectsWithTag("Rock"))
         {
-            UnityEngine.Object.Destroy(gameObject2);
+            UnityEngine.Object.Destroy(rock);
         }
         GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().SpawnCircles.GetComponent<SpawnCircles>().circles.Clear();
-        this.tutorial.SetActive(value: true);
-        this.tutorial_text.SetActive(value: true);
+        this.tutorial.SetActive(true);
+        this.tutorial_text.SetActive(true);
         GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().SpawnCircles.GetComponent<SpawnCircles>().Init();
         PlayerControl.gameOverIs = false;
-        PolygonCollider2D[] componentsInChildren2 = this.transform.GetComponentsInChildren<PolygonCollider2D>();
-        foreach (PolygonCollider2D polygonCollider2D2 in componentsInChildren2)
+        foreach (PolygonCollider2D collider in this.transform.GetComponentsInChildren<PolygonCollider2D>())
         {
-            polygonCollider2D2.enabled = true;
+            collider.enabled = true;
         }
         this.transform.GetComponentInChildren<GemCollect>().enabled = true;
         this.transform.GetComponentInChildren<HitTrigger>().enabled = true;
@@ -140,10 +132,9 @@ public class PlayerControl : MonoBehaviour
 
     public void RestartGift()
     {
-        PolygonCollider2D[] componentsInChildren = this.transform.GetComponentsInChildren<PolygonCollider2D>();
-        foreach (PolygonCollider2D polygonCollider2D in componentsInChildren)
+        foreach (PolygonCollider2D collider in this.transform.GetComponentsInChildren<PolygonCollider2D>())
         {
-            polygonCollider2D.enabled = true;
+            collider.enabled = true;
         }
         this.transform.GetComponentInChildren<GemCollect>().enabled = true;
         this.transform.GetComponentInChildren<HitTrigger>().enabled = true;
@@ -164,15 +155,13 @@ public class PlayerControl : MonoBehaviour
         {
             UnityEngine.Object.Destroy(circle);
         }
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Gem");
-        foreach (GameObject gameObject in array)
+        foreach (GameObject gem in GameObject.FindGameObjectsWithTag("Gem"))
         {
-            UnityEngine.Object.Destroy(gameObject);
+            UnityEngine.Object.Destroy(gem);
         }
-        GameObject[] array2 = GameObject.FindGameObjectsWithTag("Rock");
-        foreach (GameObject gameObject2 in array2)
+        foreach (GameObject rock in GameObject.FindGameObjectsWithTag("Rock"))
         {
-            UnityEngine.Object.Destroy(gameObject2);
+            UnityEngine.Object.Destroy(rock);
         }
         GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().SpawnCircles.GetComponent<SpawnCircles>().circles.Clear();
         GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().SpawnCircles.GetComponent<SpawnCircles>().Init();
@@ -180,14 +169,13 @@ public class PlayerControl : MonoBehaviour
 
     public void Restart()
     {
-        PolygonCollider2D[] componentsInChildren = this.transform.GetComponentsInChildren<PolygonCollider2D>();
-        foreach (PolygonCollider2D polygonCollider2D in componentsInChildren)
+        foreach (PolygonCollider2D collider in this.transform.GetComponentsInChildren<PolygonCollider2D>())
         {
-            polygonCollider2D.enabled = true;
+            collider.enabled = true;
         }
         this.transform.GetComponentInChildren<HitTrigger>().enabled = true;
         this.transform.GetComponentInChildren<GemCollect>().enabled = true;
-        this.InGameScore.SetActive(value: true);
+        this.InGameScore.SetActive(true);
         PlayerControl.minCircleSize = 0.3f;
         PlayerControl.maxCircleSpeed = 130f;
         Refs.speedScale = Refs.initialSpeedScale;
@@ -204,7 +192,7 @@ public class PlayerControl : MonoBehaviour
         PlayerControl.trigger = false;
         Refs.score = 0;
         this.transform.rotation = Quaternion.identity;
-        this.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("selected")).gameObject.SetActive(value: true);
+        this.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("selected")).gameObject.SetActive(true);
         this.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("selected")).GetComponent<Animator>().Play("char1_jump", -1, 0f);
         this.transform.GetChild(0).GetChild(PlayerPrefs.GetInt("selected")).GetChild(0).GetComponent<SpriteRenderer>()
             .sortingOrder = 24;
@@ -229,15 +217,13 @@ public class PlayerControl : MonoBehaviour
         {
             UnityEngine.Object.Destroy(circle);
         }
-        GameObject[] array = GameObject.FindGameObjectsWithTag("Gem");
-        foreach (GameObject gameObject in array)
+        foreach (GameObject gem in GameObject.FindGameObjectsWithTag("Gem"))
         {
-            UnityEngine.Object.Destroy(gameObject);
+            UnityEngine.Object.Destroy(gem);
         }
-        GameObject[] array2 = GameObject.FindGameObjectsWithTag("Rock");
-        foreach (GameObject gameObject2 in array2)
+        foreach (GameObject rock in GameObject.FindGameObjectsWithTag("Rock"))
         {
-            UnityEngine.Object.Destroy(gameObject2);
+            UnityEngine.Object.Destroy(rock);
         }
         GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().SpawnCircles.GetComponent<SpawnCircles>().circles.Clear();
         this.InGameMenu.GetComponent<Animator>().Play("in_game_menu_appear", -1, 0f);
@@ -256,14 +242,14 @@ public class PlayerControl : MonoBehaviour
             PlayerControl.jumpInitialPos = this.transform.position;
             if (Refs.score <= 0)
             {
-                this.InGameScore.SetActive(value: true);
+                this.InGameScore.SetActive(true);
                 this.InGameScore.transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().text = string.Empty;
-                this.pause.SetActive(value: true);
-                this.tutorial.SetActive(value: false);
-                this.tutorial_text.SetActive(value: false);
+                this.pause.SetActive(true);
+                this.tutorial.SetActive(false);
+                this.tutorial_text.SetActive(false);
                 GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().InGameMenu.GetComponentInChildren<Btn_pause>().transform.GetComponent<UnityEngine.UI.Image>().sprite = GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().InGameMenu.GetComponentInChildren<Btn_pause>().pauseImage;
                 GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().Elevator.GetComponent<ElevatorMovement>().gameOver = false;
-                GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().Elevator.SetActive(value: false);
+                GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().Elevator.SetActive(false);
                 GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().elevatorController.enabled = true;
                 GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().elevatorController.restart();
                 GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().spawnExplosion.enabled = true;
@@ -273,10 +259,10 @@ public class PlayerControl : MonoBehaviour
                 this.cameraMovement.enabled = true;
                 this.offsetChange.enabled = true;
             }
-            NoScript componentInChildren = GameObject.FindGameObjectWithTag("P1").transform.GetComponentInChildren<NoScript>();
-            if (componentInChildren != null)
+            NoScript no = GameObject.FindGameObjectWithTag("P1").transform.GetComponentInChildren<NoScript>();
+            if (no != null)
             {
-                componentInChildren.transform.GetComponent<SpriteRenderer>().enabled = false;
+                no.transform.GetComponent<SpriteRenderer>().enabled = false;
             }
             HitTrigger.hit = false;
             PlayerControl.trigger = true;
@@ -304,11 +290,10 @@ public class PlayerControl : MonoBehaviour
     public void gameOver()
     {
         PlayerControl.lastLostWith = PlayerPrefs.GetInt("selected");
-        string text = "Game Over";
         Dictionary<string, string> dictionary = new Dictionary<string, string>();
         dictionary.Add("Score", string.Empty + Refs.score);
         dictionary.Add("LastCircle", string.Empty + Refs.lastCircle);
-        Prime31.FlurryAnalytics.logEvent(text, dictionary, timed: false);
+        Prime31.FlurryAnalytics.logEvent("Game Over", dictionary, false);
         if (Refs.score > PlayerPrefs.GetInt("best"))
         {
             PlayerPrefs.SetInt("best", Refs.score);
@@ -316,34 +301,34 @@ public class PlayerControl : MonoBehaviour
         }
         if (Refs.score >= 10)
         {
-            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_1", openAchievementsOnCompletion: true);
+            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_1", true);
         }
         if (Refs.score >= 50)
         {
-            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_2", openAchievementsOnCompletion: true);
+            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_2", true);
         }
         if (Refs.score >= 100)
         {
-            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_3", openAchievementsOnCompletion: true);
+            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_3", true);
         }
         if (Refs.elevators >= 1)
         {
-            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_4", openAchievementsOnCompletion: true);
+            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_4", true);
         }
         if (Refs.elevators >= 2)
         {
-            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_5", openAchievementsOnCompletion: true);
+            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_5", true);
         }
         if (Refs.elevators >= 3)
         {
-            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_6", openAchievementsOnCompletion: true);
+            Prime31.PlayGameServices.unlockAchievement("YOUR_ACHIEVEMENT_ID_6", true);
         }
         Prime31.PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", Refs.score, string.Empty);
         GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().elevatorController.enabled = false;
         GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().Elevator.GetComponent<ElevatorMovement>().gameOver = true;
         GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().spawnExplosion.enabled = false;
         GameObject.FindGameObjectWithTag("P1").transform.parent = null;
-        this.InGameScore.SetActive(value: false);
+        this.InGameScore.SetActive(false);
         PlayerControl.gameOverIs = true;
         if (AdsManager.skaitliukas >= 6)
         {
@@ -375,17 +360,16 @@ public class PlayerControl : MonoBehaviour
         CircleStart.scaleTime = 0.1f;
         RockMovement.scaleTime = 0.1f;
         ThrowRocks.scaleTime = 0.1f;
-        this.EndMenu.SetActive(value: true);
+        this.EndMenu.SetActive(true);
         this.EndMenu.GetComponent<Animator>().Play("end_menu_appear", -1, 0f);
         base.GetComponent<PlayerControl>().enabled = false;
         base.GetComponent<GameOverLava>().enabled = false;
         this.transform.position = new Vector3(-100f, -8f, 0f);
         this.transform.GetComponentInChildren<HitTrigger>().enabled = false;
         this.transform.GetComponentInChildren<GemCollect>().enabled = false;
-        PolygonCollider2D[] componentsInChildren = this.transform.GetComponentsInChildren<PolygonCollider2D>();
-        foreach (PolygonCollider2D polygonCollider2D in componentsInChildren)
+        foreach (PolygonCollider2D collider in this.transform.GetComponentsInChildren<PolygonCollider2D>())
         {
-            polygonCollider2D.enabled = false;
+            collider.enabled = false;
         }
         ElevatorCatch.valid = 1;
         PlayerControl.deadTimes++;
@@ -398,23 +382,22 @@ public class PlayerControl : MonoBehaviour
     public void gameOverLava()
     {
         this.InGameMenu.GetComponent<Animator>().Play("in_game_menu_disappear", -1, 0f);
-        GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
-        gameObject.transform.GetChild(0).GetComponent<SpriteRenderer>().sortingOrder = 47;
-        gameObject.transform.GetChild(1).GetChild(0).GetComponent<SpriteRenderer>()
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        player.transform.GetChild(0).GetComponent<SpriteRenderer>().sortingOrder = 47;
+        player.transform.GetChild(1).GetChild(0).GetComponent<SpriteRenderer>()
             .sortingOrder = 48;
-        if (gameObject.transform.GetChild(1).childCount > 1)
+        if (player.transform.GetChild(1).childCount > 1)
         {
-            gameObject.transform.GetChild(1).GetChild(1).GetComponent<SpriteRenderer>()
+            player.transform.GetChild(1).GetChild(1).GetComponent<SpriteRenderer>()
                 .sortingOrder = 47;
-            gameObject.transform.GetChild(1).GetChild(2).GetComponent<SpriteRenderer>()
+            player.transform.GetChild(1).GetChild(2).GetComponent<SpriteRenderer>()
                 .sortingOrder = 47;
         }
         this.transform.GetComponentInChildren<HitTrigger>().enabled = false;
         this.transform.GetComponentInChildren<GemCollect>().enabled = false;
-        PolygonCollider2D[] componentsInChildren = this.transform.GetComponentsInChildren<PolygonCollider2D>();
-        foreach (PolygonCollider2D polygonCollider2D in componentsInChildren)
+        foreach (PolygonCollider2D collider in this.transform.GetComponentsInChildren<PolygonCollider2D>())
         {
-            polygonCollider2D.enabled = false;
+            collider.enabled = false;
         }
         ElevatorCatch.valid = 1;
     }

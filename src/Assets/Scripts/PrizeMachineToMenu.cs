@@ -2,23 +2,19 @@ using UnityEngine;
 
 public class PrizeMachineToMenu : MonoBehaviour
 {
-    public PrizeMachineToMenu()
-    {
-    }
-
     public void endMenu()
     {
         if (PrizeMachineToMenu.status == 0)
         {
-            base.gameObject.SetActive(value: false);
+            base.gameObject.SetActive(false);
             GameObject endMenu = GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().EndMenu;
-            endMenu.SetActive(value: true);
+            endMenu.SetActive(true);
             endMenu.GetComponent<Animator>().ResetTrigger("restart");
         }
         else
         {
-            this.charS.SetActive(value: true);
-            this.selectChar.gameObject.SetActive(value: true);
+            this.charS.SetActive(true);
+            this.selectChar.gameObject.SetActive(true);
             this.selectChar.Play("characters_menu_appear", -1, 0f);
         }
     }

@@ -3,10 +3,6 @@ using UnityEngine;
 
 public class Refs : MonoBehaviour
 {
-    public Refs()
-    {
-    }
-
     private void Awake()
     {
         Refs.initialSpeedScale = Refs.speedScale;
