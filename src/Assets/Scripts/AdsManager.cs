@@ -36,11 +36,11 @@ public class AdsManager : MonoBehaviour {
 		PlayGameServices.authenticate();
 	}
 	void Start () {
-		g=GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().gemsUpdate;
-		e=GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().EndMenu;
-		HZInterstitialAd.SetDisplayListener(listener);
-		HZIncentivizedAd.SetDisplayListener(listener1);
-		HZBannerAd.SetDisplayListener(listener2);
+		gemsUpdate=GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().gemsUpdate;
+		endMenu=GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().EndMenu;
+		HZInterstitialAd.SetDisplayListener(interstitialListener);
+		HZIncentivizedAd.SetDisplayListener(incentivizedListener);
+		HZBannerAd.SetDisplayListener(bannerListener);
 		HeyzapAds.Start("YOUR_HEYZAP_PUBLISHER_ID", HeyzapAds.FLAG_NO_OPTIONS);
 		HZIncentivizedAd.Fetch();
 		if (PlayerPrefs.GetInt ("ads") <= 0) {
@@ -83,7 +83,7 @@ public class AdsManager : MonoBehaviour {
 		}
 	}
 
-	HZInterstitialAd.AdDisplayListener listener = delegate(string adState, string adTag) {
+	HZInterstitialAd.AdDisplayListener interstitialListener = delegate(string adState, string adTag) {
 		if ( adState.Equals("show") ){
 			Time.timeScale=0; 
 			
@@ -112,7 +112,7 @@ public class AdsManager : MonoBehaviour {
 		}
 	};
 
-	HZIncentivizedAd.AdDisplayListener listener1 = delegate(string adState, string adTag) {
+	HZIncentivizedAd.AdDisplayListener incentivizedListener = delegate(string adState, string adTag) {
 		if ( adState.Equals("show") ){
 			Time.timeScale=0; 
 
@@ -120,8 +120,8 @@ public class AdsManager : MonoBehaviour {
 			FadeLavaSound.manager.GetComponent<AudioSource>().mute=true;
 		}
 		if ( adState.Equals("hide") ){
-			g.SetActive(true);
-			e.SetActive(true);
+			gemsUpdate.SetActive(true);
+			endMenu.SetActive(true);
 			Time.timeScale=1; 
 			Sounds.manager.GetComponent<Sounds>().GetComponents<AudioSource>()[35].mute=false;
 			FadeLavaSound.manager.GetComponent<AudioSource>().mute=false;
@@ -132,8 +132,8 @@ public class AdsManager : MonoBehaviour {
 		}
 		if ( adState.Equals("failed") ){
 			Time.timeScale=1; 
-			g.SetActive(true);
-			e.SetActive(true);
+			gemsUpdate.SetActive(true);
+			endMenu.SetActive(true);
 			Sounds.manager.GetComponent<Sounds>().GetComponents<AudioSource>()[35].mute=false;
 			FadeLavaSound.manager.GetComponent<AudioSource>().mute=false;
 		}
@@ -147,8 +147,8 @@ public class AdsManager : MonoBehaviour {
 		
 			PlayerPrefs.SetInt("gems",PlayerPrefs.GetInt("gems")+reward);
 			PlayerPrefs.Save();
-			g.SetActive(true);
-			e.SetActive(true);
+			gemsUpdate.SetActive(true);
+			endMenu.SetActive(true);
 			GemsUpdate.showOldGems = true;
 			GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().Reward.SetActive(true);
 		}
@@ -158,12 +158,12 @@ public class AdsManager : MonoBehaviour {
 		
 			Time.timeScale=1; 
 			GemsUpdate.showOldGems=false;
-			g.SetActive(true);
-			e.SetActive(true);
+			gemsUpdate.SetActive(true);
+			endMenu.SetActive(true);
 		}
 	};
 
-	HZBannerAd.AdDisplayListener listener2 = delegate(string adState, string adTag) {
+	HZBannerAd.AdDisplayListener bannerListener = delegate(string adState, string adTag) {
 		if (adState == "loaded") {
 			
 		}
@@ -175,6 +175,6 @@ public class AdsManager : MonoBehaviour {
 		}
 	};
 
-	static GameObject g;
-	static GameObject e;
+	static GameObject gemsUpdate;
+	static GameObject endMenu;
 }

@@ -18,11 +18,11 @@ public class lavaSpawn : MonoBehaviour
         {
             timer = 0f;
             time = Random.Range(0.1f, 0.6f);
-            GameObject seconderItem = Instantiate(lava_inside, new Vector3(Random.Range(-4.0f, 4.0f), 0, 0), Quaternion.identity) as GameObject;//SECOND SPAWN
-            seconderItem.transform.parent = transform;
-            seconderItem.transform.localPosition = new Vector3(Random.Range(-4.0f, 4.0f), -4.21f, 0);
+            GameObject secondItem = Instantiate(lava_inside, new Vector3(Random.Range(-4.0f, 4.0f), 0, 0), Quaternion.identity) as GameObject;//SECOND SPAWN
+            secondItem.transform.parent = transform;
+            secondItem.transform.localPosition = new Vector3(Random.Range(-4.0f, 4.0f), -4.21f, 0);
             float randomSizer = Random.Range(0.1f, 0.3f);
-            seconderItem.transform.localScale = new Vector3(randomSizer, randomSizer, randomSizer);
+            secondItem.transform.localScale = new Vector3(randomSizer, randomSizer, randomSizer);
         }
     }
 }

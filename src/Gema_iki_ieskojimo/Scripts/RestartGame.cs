@@ -33,7 +33,7 @@ public class RestartGame : MonoBehaviour {
 		endMenuSetup.disappear ();
 		GameObject.FindGameObjectWithTag ("Refs").GetComponent<Refs> ().EndMenu.GetComponent<Animator> ().SetTrigger ("restart");
 		CameraTeleport.playNext = "restart";
-		(Camera.main.transform.GetComponent<CameraMovement> ()).enabled = false;
+		Camera.main.transform.GetComponent<CameraMovement> ().enabled = false;
 		CameraMovement.scaleTime = 1.0f;
 		btn.GetComponent<Image> ().sprite = btn.GetComponent<Btn_pause> ().backImage;
 		for(int i = 0; i < GameObject.FindGameObjectWithTag("P1").transform.GetChild(0).transform.childCount; i++)
@@ -47,19 +47,19 @@ public class RestartGame : MonoBehaviour {
 		if (Camera.main.transform.position.y == 0) {
 			Camera.main.transform.GetComponent<CameraTeleport> ().pNext ();
 		} else {
-			foreach (GameObject ad in GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().SpawnCircles.GetComponent<SpawnCircles>().circles)
+			foreach (GameObject circle in GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().SpawnCircles.GetComponent<SpawnCircles>().circles)
 			{	
-				if(ad.tag == "OneLine")
+				if(circle.tag == "OneLine")
 				{
-					(ad.GetComponent<MoveOutLine> ()).enabled = true;
+					circle.GetComponent<MoveOutLine> ().enabled = true;
 				}
-				else if(ad.tag == "MultipleLine")
+				else if(circle.tag == "MultipleLine")
 				{
-					(ad.GetComponent<MoveOutMultipleLine> ()).enabled = true;
+					circle.GetComponent<MoveOutMultipleLine> ().enabled = true;
 				}
 				else
 				{
-					(ad.GetComponent<MoveOut> ()).enabled = true;
+					circle.GetComponent<MoveOut> ().enabled = true;
 				}
 			}
 			foreach (GameObject gem in GameObject.FindGameObjectsWithTag("Gem"))
