@@ -50,7 +50,7 @@ public class GemCollect : MonoBehaviour {
                 Sounds.manager.GetComponent<Sounds> ().PlayMusic (Sounds.manager.GetComponents<AudioSource> () [13]);
                 p1.GetComponent<PlayerControl>().gameOverLava ();
                 p1.GetComponent<PlayerControl>().enabled = false;
-                GameObject b = Instantiate (char_die, p1.transform.position, Quaternion.identity) as GameObject;
+                GameObject b = Instantiate (char_die, p1.transform.position, Quaternion.identity);
                 p1.transform.parent = b.transform.GetChild (0).transform;
                 p1.transform.localPosition = new Vector3 (0, -0.297f, 0);
                 b.GetComponentInChildren<Animator>().Play ("char_die_inner",-1, 0f);

@@ -62,7 +62,7 @@ public class SpawnCircles : MonoBehaviour {
         konvejeriu = 0;
         //spawn first circle
         skaitliukas++;
-        GameObject circle = Instantiate (circlesLeft[Random.Range(0,1)], new Vector3(0, startY , 0), Quaternion.identity) as GameObject;
+        GameObject circle = Instantiate (circlesLeft[Random.Range(0,1)], new Vector3(0, startY , 0), Quaternion.identity);
 		float radius = Random.Range (0.4f, circle.GetComponent<CircleStart> ().scaleMax);
         circle.transform.GetChild (0).localScale = new Vector3 (radius, radius, radius);
 		circles.Add (circle);
@@ -73,12 +73,12 @@ public class SpawnCircles : MonoBehaviour {
             int randomChange=Random.Range(1,3);
 			if (randomChange == 1) {
                 int spawnCircle = Random.Range(0, 1);
-				circle = Instantiate (circlesLeft [spawnCircle], new Vector3 (Random.Range(circlesLeft[spawnCircle].GetComponent<CircleStart>().xMin,circlesLeft[spawnCircle].GetComponent<CircleStart>().xMax), startY / 1, 0), Quaternion.identity) as GameObject;
+				circle = Instantiate (circlesLeft [spawnCircle], new Vector3 (Random.Range(circlesLeft[spawnCircle].GetComponent<CircleStart>().xMin,circlesLeft[spawnCircle].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity);
                 radius = Random.Range(0.4f, circle.GetComponent<CircleStart>().scaleMax);
                 circle.transform.GetChild(0).localScale = new Vector3(radius, radius, radius);
             } else {
                 int spawnCircle = Random.Range(0, 1);
-				circle = Instantiate (circlesRight [spawnCircle], new Vector3 (Random.Range(circlesRight[spawnCircle].GetComponent<CircleStart>().xMin,circlesRight[spawnCircle].GetComponent<CircleStart>().xMax), startY / 1, 0), Quaternion.identity) as GameObject;
+				circle = Instantiate (circlesRight [spawnCircle], new Vector3 (Random.Range(circlesRight[spawnCircle].GetComponent<CircleStart>().xMin,circlesRight[spawnCircle].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity);
                 radius = Random.Range(0.4f, circle.GetComponent<CircleStart>().scaleMax);
                 circle.transform.GetChild(0).localScale = new Vector3(radius, radius, radius);
             }
@@ -109,12 +109,12 @@ public class SpawnCircles : MonoBehaviour {
 		GameObject circle;
 		if (randomChange == 1) {
 			int circleChosen=Random.Range(0,circlesLeft.Count);
-			circle = Instantiate (circlesLeft[circleChosen], new Vector3 (Random.Range(circlesLeft[circleChosen].GetComponent<CircleStart>().xMin,circlesLeft[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity) as GameObject;
+			circle = Instantiate (circlesLeft[circleChosen], new Vector3 (Random.Range(circlesLeft[circleChosen].GetComponent<CircleStart>().xMin,circlesLeft[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity);
             float radius = Random.Range(circle.GetComponent<CircleStart>().scaleMin, circle.GetComponent<CircleStart>().scaleMax);
 			circle.transform.GetChild (0).localScale = new Vector3 (Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius));
 		} else {
 			int circleChosen=Random.Range(0,circlesRight.Count);
-			circle = Instantiate (circlesRight [circleChosen], new Vector3 (Random.Range(circlesRight[circleChosen].GetComponent<CircleStart>().xMin,circlesRight[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity) as GameObject;
+			circle = Instantiate (circlesRight [circleChosen], new Vector3 (Random.Range(circlesRight[circleChosen].GetComponent<CircleStart>().xMin,circlesRight[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity);
             float radius = Random.Range(circle.GetComponent<CircleStart>().scaleMin, circle.GetComponent<CircleStart>().scaleMax);
 			circle.transform.GetChild (0).localScale = new Vector3 (Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius));
 		}
@@ -136,12 +136,12 @@ public class SpawnCircles : MonoBehaviour {
 			GameObject circle;
 			if (randomChange == 1) {
 				int circleChosen=Random.Range(0,circlesLeft.Count);
-				circle = Instantiate (circlesLeft[circleChosen], new Vector3 (Random.Range(circlesLeft[circleChosen].GetComponent<CircleStart>().xMin,circlesLeft[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity) as GameObject;
+				circle = Instantiate (circlesLeft[circleChosen], new Vector3 (Random.Range(circlesLeft[circleChosen].GetComponent<CircleStart>().xMin,circlesLeft[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity);
                 float radius = Random.Range(circle.GetComponent<CircleStart>().scaleMin, circle.GetComponent<CircleStart>().scaleMax);
                 circle.transform.GetChild (0).localScale = new Vector3 (Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius));
 			} else {
 				int circleChosen=Random.Range(0,circlesRight.Count);
-				circle = Instantiate (circlesRight [circleChosen], new Vector3 (Random.Range(circlesRight[circleChosen].GetComponent<CircleStart>().xMin,circlesRight[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity) as GameObject;
+				circle = Instantiate (circlesRight [circleChosen], new Vector3 (Random.Range(circlesRight[circleChosen].GetComponent<CircleStart>().xMin,circlesRight[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity);
                 float radius = Random.Range(circle.GetComponent<CircleStart>().scaleMin, circle.GetComponent<CircleStart>().scaleMax);
                 circle.transform.GetChild (0).localScale = new Vector3 (Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius));
 			}
@@ -157,23 +157,23 @@ public class SpawnCircles : MonoBehaviour {
 			int modelNr = Random.Range (0, 100);
 			//if line
 			if (modelNr <= lineOnePossibility) {
-				GameObject circle = Instantiate (line, new Vector3 (0, startY, 0), Quaternion.identity) as GameObject;
+				GameObject circle = Instantiate (line, new Vector3 (0, startY, 0), Quaternion.identity);
 				circles.Add (circle);
 				last=false;
 			} else if (modelNr <= lineOnePossibility + lineMultiplePossibility) {
-				GameObject circle = Instantiate (lineMultiple, new Vector3 (0, startY, 0), Quaternion.identity) as GameObject;
+				GameObject circle = Instantiate (lineMultiple, new Vector3 (0, startY, 0), Quaternion.identity);
 				circles.Add (circle);
 				last=false;
 			} else if (modelNr <= lineOnePossibility + lineMultiplePossibility + bigCirclePossibility) {
-				GameObject circle = Instantiate (bigCircle, new Vector3 (0, startY, 0), Quaternion.identity) as GameObject;
+				GameObject circle = Instantiate (bigCircle, new Vector3 (0, startY, 0), Quaternion.identity);
 				circles.Add (circle);
 				last=true;
 			} else if (modelNr <= lineOnePossibility + lineMultiplePossibility + bigCirclePossibility + lineVerticalPossibility) {
-				GameObject circle = Instantiate (lineVertical, new Vector3 (0, startY, 0), Quaternion.identity) as GameObject;
+				GameObject circle = Instantiate (lineVertical, new Vector3 (0, startY, 0), Quaternion.identity);
 				circles.Add (circle);
 				last=false;
 			} else if (modelNr <= lineOnePossibility + lineMultiplePossibility + bigCirclePossibility + lineVerticalPossibility+windUpPossibility) {
-				GameObject circle = Instantiate (circlesWindUp [Random.Range (0, circlesWindUp.Count)], new Vector3 (0, startY, 0), Quaternion.identity) as GameObject;
+				GameObject circle = Instantiate (circlesWindUp [Random.Range (0, circlesWindUp.Count)], new Vector3 (0, startY, 0), Quaternion.identity);
 				circles.Add (circle);
                 float radius= Random.Range (circle.GetComponent<SetupWindup> ().scaleMin,circle.GetComponent<SetupWindup> ().scaleMax);
 				circle.transform.GetChild (0).localScale = new Vector3 (Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius));
@@ -186,12 +186,12 @@ public class SpawnCircles : MonoBehaviour {
 			GameObject circle;
 			if (randomChange == 1) {
 				int circleChosen=Random.Range(0,circlesLeft.Count);
-				circle = Instantiate (circlesLeft[circleChosen], new Vector3 (Random.Range(circlesLeft[circleChosen].GetComponent<CircleStart>().xMin,circlesLeft[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity) as GameObject;
+				circle = Instantiate (circlesLeft[circleChosen], new Vector3 (Random.Range(circlesLeft[circleChosen].GetComponent<CircleStart>().xMin,circlesLeft[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity);
                 float radius = Random.Range(circle.GetComponent<CircleStart>().scaleMin, circle.GetComponent<CircleStart>().scaleMax);
                 circle.transform.GetChild (0).localScale = new Vector3 (Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius));
 			} else {
 				int circleChosen=Random.Range(0,circlesRight.Count);
-				circle = Instantiate (circlesRight [circleChosen], new Vector3 (Random.Range(circlesRight[circleChosen].GetComponent<CircleStart>().xMin,circlesRight[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity) as GameObject;
+				circle = Instantiate (circlesRight [circleChosen], new Vector3 (Random.Range(circlesRight[circleChosen].GetComponent<CircleStart>().xMin,circlesRight[circleChosen].GetComponent<CircleStart>().xMax), startY, 0), Quaternion.identity);
                 float radius = Random.Range(circle.GetComponent<CircleStart>().scaleMin, circle.GetComponent<CircleStart>().scaleMax);
                 circle.transform.GetChild (0).localScale = new Vector3 (Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius));
 			}
@@ -207,7 +207,7 @@ public class SpawnCircles : MonoBehaviour {
 		skaitliukas++;
 		last = false;
 		startY = Camera.main.transform.position.y + 4;
-		GameObject circle = Instantiate (circlesLeft [Random.Range (0, circlesLeft.Count)], new Vector3 (0, startY, 0), Quaternion.identity) as GameObject;
+		GameObject circle = Instantiate (circlesLeft [Random.Range (0, circlesLeft.Count)], new Vector3 (0, startY, 0), Quaternion.identity);
 		float radius = Random.Range (circle.GetComponent<CircleStart> ().scaleMin, circle.GetComponent<CircleStart> ().scaleMax);
 		circle.transform.GetChild (0).localScale = new Vector3 (Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius), Mathf.Max (PlayerControl.minCircleSize, radius));
 		circles.Add (circle);

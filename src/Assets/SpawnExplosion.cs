@@ -21,7 +21,7 @@ public class SpawnExplosion : MonoBehaviour {
 				if (xPos > 0) {
 					Instantiate (explosion, new Vector3 (Camera.main.ScreenToWorldPoint(new Vector2(0,0)).x, Random.Range (Camera.main.transform.position.y - 3, Camera.main.transform.position.y + 3), 0), Quaternion.identity);
 				} else {
-					GameObject expl = Instantiate (explosion, new Vector3 (Camera.main.ScreenToWorldPoint(new Vector2(Mathf.Min(Screen.width,Screen.height),0)).x, Random.Range (Camera.main.transform.position.y - 3, Camera.main.transform.position.y + 3), 0), Quaternion.identity) as GameObject;
+					GameObject expl = Instantiate (explosion, new Vector3 (Camera.main.ScreenToWorldPoint(new Vector2(Mathf.Min(Screen.width,Screen.height),0)).x, Random.Range (Camera.main.transform.position.y - 3, Camera.main.transform.position.y + 3), 0), Quaternion.identity);
 					expl.transform.localScale = new Vector3 (-1, 1, 1);
 				}
 			}

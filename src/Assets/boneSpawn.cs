@@ -14,7 +14,7 @@ public class boneSpawn : MonoBehaviour {
 		if (timer >= time) {
 			timer = 0;
 			time = Random.Range (0.1f, 0.2f);
-			GameObject boneObj = Instantiate (bone, new Vector3 (Random.Range (-4f, 4f), 0, 0), Quaternion.identity) as GameObject;
+			GameObject boneObj = Instantiate (bone, new Vector3 (Random.Range (-4f, 4f), 0, 0), Quaternion.identity);
 			boneObj.transform.parent = transform;
 			boneObj.GetComponentInChildren<SpriteRenderer> ().sprite = bones [Random.Range (0, bones.Count)];
 			boneObj.transform.localPosition = new Vector3 (Random.Range (-4f, 4f), Random.Range (-5.6f, -5.04f), 0);

@@ -12,7 +12,7 @@ public class ExplosionRocks : MonoBehaviour {
 		rocks = GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().spawnExplosion.rocks;
 				
 		for (int i = 0; i < Random.Range(2, 5); i++) {
-			GameObject rock = Instantiate(rocks[Random.Range(0, rocks.Count)], transform.position, Quaternion.Euler (new Vector3(0, 0, Random.Range(0f, 360f)))) as GameObject;
+			GameObject rock = Instantiate(rocks[Random.Range(0, rocks.Count)], transform.position, Quaternion.Euler (new Vector3(0, 0, Random.Range(0f, 360f))));
 			if (transform.localScale.x > 0) {
 				rock.GetComponent<ExplosionFxMovementLeftSide>().enabled = true;
 			}

@@ -27,7 +27,7 @@ public class SetupVertical : MonoBehaviour {
 		speed = Random.Range (speedMin, speedMax);
 		spawnCircles = GameObject.FindGameObjectWithTag("Refs").GetComponent<Refs>().SpawnCircles.GetComponent<SpawnCircles>();
 
-		GameObject circle = Instantiate (spawnCircles.circlesOnly [Random.Range(0,spawnCircles.circlesOnly.Count)], Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject circle = Instantiate (spawnCircles.circlesOnly [Random.Range(0,spawnCircles.circlesOnly.Count)], Vector3.zero, Quaternion.identity);
 
 		float scale = Random.Range (circle.GetComponent<CircleOnlyVerticalStart> ().scaleMin, circle.GetComponent<CircleOnlyVerticalStart> ().scaleMax);
 		circle.transform.parent = this.transform;

@@ -17,7 +17,7 @@ public class lavaInsideSpawn : MonoBehaviour
         if (timer >= time)
         {
             timer = 0f;
-            GameObject secondItem = Instantiate(lava_inside, new Vector3(Random.Range(-4.0f, 4.0f), 0, 0), Quaternion.identity) as GameObject;//SECOND SPAWN
+            GameObject secondItem = Instantiate(lava_inside, new Vector3(Random.Range(-4.0f, 4.0f), 0, 0), Quaternion.identity);//SECOND SPAWN
             secondItem.transform.parent = transform;
             secondItem.transform.localPosition = new Vector3(Random.Range(-4.0f, 4.0f), -5.5f, 0);
             float randomSizer = Random.Range(0.07f, 0.18f);

@@ -18,7 +18,7 @@ public class lavaSpawn : MonoBehaviour
         {
             timer = 0f;
             time = Random.Range(0.1f, 0.6f);
-            GameObject secondItem = Instantiate(lava_inside, new Vector3(Random.Range(-4.0f, 4.0f), 0, 0), Quaternion.identity) as GameObject;//SECOND SPAWN
+            GameObject secondItem = Instantiate(lava_inside, new Vector3(Random.Range(-4.0f, 4.0f), 0, 0), Quaternion.identity);//SECOND SPAWN
             secondItem.transform.parent = transform;
             secondItem.transform.localPosition = new Vector3(Random.Range(-4.0f, 4.0f), -4.21f, 0);
             float randomSizer = Random.Range(0.1f, 0.3f);

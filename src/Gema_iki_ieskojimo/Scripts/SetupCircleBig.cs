@@ -29,18 +29,18 @@ public class SetupCircleBig : MonoBehaviour {
 		speed = Mathf.Sign(Random.Range(-1,1)) * Random.Range(speedMin, speedMax);
 		spawnCircles = GameObject.FindGameObjectWithTag ("Refs").GetComponent<Refs> ().SpawnCircles.GetComponent<SpawnCircles>();
 		if (Random.Range (0, 100) + possibilityTwo >= 100f) {
-			GameObject circle = Instantiate (spawnCircles.circlesOnBig[Random.Range (0, spawnCircles.circlesOnBig.Count)], Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject circle = Instantiate (spawnCircles.circlesOnBig[Random.Range (0, spawnCircles.circlesOnBig.Count)], Vector3.zero, Quaternion.identity);
 			float randScale = Random.Range (circle.GetComponent<CircleOnBigStart> ().scaleMin, circle.GetComponent<CircleOnBigStart> ().scaleMax);
 			circle.transform.parent = transform;
 			circle.transform.localPosition = new Vector3 (0f, GetComponentInChildren<CircleCollider2D>().radius, 0f);
 			circle.transform.localScale = new Vector3 (Mathf.Max (PlayerControl.minCircleSize, randScale)/ transform.localScale.x, Mathf.Max (PlayerControl.minCircleSize, randScale) / transform.localScale.x, Mathf.Max (PlayerControl.minCircleSize, randScale) / transform.localScale.x);
-			GameObject circle2 = Instantiate (spawnCircles.circlesOnBig[Random.Range (0, spawnCircles.circlesOnBig.Count)], Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject circle2 = Instantiate (spawnCircles.circlesOnBig[Random.Range (0, spawnCircles.circlesOnBig.Count)], Vector3.zero, Quaternion.identity);
 			float randScale2 = Random.Range (circle2.GetComponent<CircleOnBigStart> ().scaleMin, circle2.GetComponent<CircleOnBigStart> ().scaleMax);
 			circle2.transform.parent = transform;
 			circle2.transform.localPosition = new Vector3 (0f, -GetComponentInChildren<CircleCollider2D>().radius, 0f);
 			circle2.transform.localScale = new Vector3 (Mathf.Max (PlayerControl.minCircleSize, randScale2) / transform.localScale.x, Mathf.Max (PlayerControl.minCircleSize, randScale2) / transform.localScale.x, Mathf.Max (PlayerControl.minCircleSize, randScale2) / transform.localScale.x);
 		} else {				
-			GameObject circle = Instantiate (spawnCircles.circlesOnBig[Random.Range (0, spawnCircles.circlesOnBig.Count)], Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject circle = Instantiate (spawnCircles.circlesOnBig[Random.Range (0, spawnCircles.circlesOnBig.Count)], Vector3.zero, Quaternion.identity);
 			float randScale = Random.Range (circle.GetComponent<CircleOnBigStart> ().scaleMin, circle.GetComponent<CircleOnBigStart> ().scaleMax);
 			circle.transform.parent = transform;
 			circle.transform.localPosition = new Vector3 (0f, GetComponentInChildren<CircleCollider2D>().radius, 0f);

@@ -44,7 +44,7 @@ public class SetupMultiple : MonoBehaviour {
 		}
 		spawnCircles = GameObject.FindGameObjectWithTag ("Refs").GetComponent<Refs> ().SpawnCircles.GetComponent<SpawnCircles>();
 		for (int i = 0; i < howMany; i++) {
-			GameObject circle = Instantiate (spawnCircles.circlesOnLine[Random.Range (0, spawnCircles.circlesOnLine.Count)], Vector3.zero, Quaternion.identity) as GameObject;
+			GameObject circle = Instantiate (spawnCircles.circlesOnLine[Random.Range (0, spawnCircles.circlesOnLine.Count)], Vector3.zero, Quaternion.identity);
 			circles.Add (circle);
 			randScale = Random.Range (circle.GetComponent<CircleOnLineStart> ().scaleMin, circle.GetComponent<CircleOnLineStart> ().scaleMax);
 			circle.transform.parent = transform;
@@ -144,7 +144,7 @@ public class SetupMultiple : MonoBehaviour {
 	}
 
 	void AddNewCircle(){
-		GameObject circle = Instantiate (spawnCircles.circlesOnLine[Random.Range (0, spawnCircles.circlesOnLine.Count)], Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject circle = Instantiate (spawnCircles.circlesOnLine[Random.Range (0, spawnCircles.circlesOnLine.Count)], Vector3.zero, Quaternion.identity);
 		circle.transform.parent = transform;
 		circles.Add (circle);
 		randScale = Random.Range (circle.GetComponent<CircleOnLineStart> ().scaleMin, circle.GetComponent<CircleOnLineStart> ().scaleMax);

@@ -28,7 +28,7 @@ public class SetupOneFixed : MonoBehaviour {
 		speedMax -= ((speedMax - speedMin) / 50f) * (50 - Mathf.Min(50, Refs.score));
 		speed = Random.Range (speedMin, speedMax);
 		spawnCircles = GameObject.FindGameObjectWithTag ("Refs").GetComponent<Refs> ().SpawnCircles.GetComponent<SpawnCircles>();
-		GameObject circle = Instantiate (spawnCircles.circlesOnLine[Random.Range (0, spawnCircles.circlesOnLine.Count)], Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject circle = Instantiate (spawnCircles.circlesOnLine[Random.Range (0, spawnCircles.circlesOnLine.Count)], Vector3.zero, Quaternion.identity);
 		float randScale = Random.Range (circle.GetComponent<CircleOnLineStart> ().scaleMin, circle.GetComponent<CircleOnLineStart> ().scaleMax);
 		circle.transform.parent = transform;
 		circle.transform.localPosition = new Vector3 (0, 0, 0);

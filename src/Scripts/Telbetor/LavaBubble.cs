@@ -23,7 +23,7 @@ public class LavaBubble : MonoBehaviour
             {
                 timer = 0;
                 FadeLavaSound.skaitliukas++;
-                GameObject tmp = Instantiate(lava_inside, new Vector3(Random.Range(-radius - 0.5f, radius + 0.5f), 0, 0),Quaternion.identity) as GameObject;
+                GameObject tmp = Instantiate(lava_inside, new Vector3(Random.Range(-radius - 0.5f, radius + 0.5f), 0, 0),Quaternion.identity);
                 tmp.GetComponentInChildren<Animator>().SetTrigger("bubble");
                 tmp.transform.position = new Vector3(transform.position.x + Random.Range(-radius, radius), other.transform.position.y, 0);
                 tmp.transform.parent = Camera.main.transform.GetChild(0).transform;

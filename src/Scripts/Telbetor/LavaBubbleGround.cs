@@ -21,7 +21,7 @@ public class LavaBubbleGround : MonoBehaviour
             {
                 timer = 0;
                 FadeLavaSound.skaitliukas++;
-                GameObject tmp = Instantiate(lava_inside, new Vector3(Random.Range(-6f, 6f), 0, 0), Quaternion.identity) as GameObject;
+                GameObject tmp = Instantiate(lava_inside, new Vector3(Random.Range(-6f, 6f), 0, 0), Quaternion.identity);
                 tmp.GetComponentInChildren<Animator>().SetTrigger("bubble");
                 tmp.transform.position = new Vector3(transform.position.x + Random.Range(-6f, 6f), other.transform.position.y, 0);
                 tmp.transform.parent = Camera.main.transform.GetChild(0).transform;
