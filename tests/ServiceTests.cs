@@ -126,6 +126,7 @@ public class ServiceTests {
 		Fill(picture.ss_logo, new Color(0, 0, 1, 1));
 		Fill(picture.score, new Color(1, 1, 1, 1));
 		Fill(picture.numbers, new Color(1, 1, 0, 1), 57, 114);
+		Fill(picture.numbers, new Color(0, 1, 1, 1), 114);
 		play.Act("click Share shareScore");
 		ImageResult png = ImageResult.FromMemory(File.ReadAllBytes(Path.Combine(Application.persistentDataPath, "DrillUp.png")), ColorComponents.RedGreenBlueAlpha);
 		string Pixel(int x, int y) {
@@ -139,6 +140,9 @@ public class ServiceTests {
 		Assert.Equal("255,255,255,255", Pixel(600, 250));
 		Assert.Equal("255,255,0,255", Pixel(530, 130));
 		Assert.Equal("255,0,0,255", Pixel(480, 130));
+		Assert.Equal("255,0,0,255", Pixel(564, 130));
+		Assert.Equal("255,0,0,255", Pixel(530, 169));
+		Assert.Equal("255,0,0,255", Pixel(711, 250));
 
 		AndroidJavaObject chooser = AndroidJavaObject.startedActivities.Single();
 		Assert.Equal("SHARE!", chooser.args[1]);

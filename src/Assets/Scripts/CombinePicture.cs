@@ -64,9 +64,9 @@ public class CombinePicture : MonoBehaviour {
 
 		if (language == "fr" || language == "fr_FR" || language.Contains("fr_"))
 		{
-			for (int i = 193; i <= score.height; i++)
+			for (int i = 193; i < score.height; i++)
 			{
-				for (int j = 0; j <= score.width; j++)
+				for (int j = 0; j < score.width; j++)
 				{
 					
 					Color tempcol1 = score.GetPixel (j, i) * score.GetPixel (j, i).a;
@@ -82,7 +82,7 @@ public class CombinePicture : MonoBehaviour {
 		{
 			for (int i = 6; i <= 64; i++)
 			{
-				for (int j = 0; j <= score.width; j++)
+				for (int j = 0; j < score.width; j++)
 				{
 					
 					Color tempcol1 = score.GetPixel (j, i) * score.GetPixel (j, i).a;
@@ -98,7 +98,7 @@ public class CombinePicture : MonoBehaviour {
 		{
 			for (int i = 129; i <= 192; i++)
 			{
-				for (int j = 0; j <= score.width; j++)
+				for (int j = 0; j < score.width; j++)
 				{
 					
 					Color tempcol1 = score.GetPixel (j, i) * score.GetPixel (j, i).a;
@@ -114,7 +114,7 @@ public class CombinePicture : MonoBehaviour {
 		{
 			for (int i = 65; i <= 128; i++)
 			{
-				for (int j = 0; j <= score.width; j++)
+				for (int j = 0; j < score.width; j++)
 				{
 					
 					Color tempcol1 = score.GetPixel (j, i) * score.GetPixel (j, i).a;
@@ -128,9 +128,9 @@ public class CombinePicture : MonoBehaviour {
 		}
 		else
 		{
-			for (int i = 193; i <= score.height; i++)
+			for (int i = 193; i < score.height; i++)
 			{
-				for (int j = 0; j <= score.width; j++)
+				for (int j = 0; j < score.width; j++)
 				{
 					
 					Color tempcol1 = score.GetPixel (j, i) * score.GetPixel (j, i).a;
@@ -150,9 +150,9 @@ public class CombinePicture : MonoBehaviour {
 			int skaitmuo = int.Parse ( s[i].ToString());
 			int pirmas = skaitmuo*57;
 			int antras = skaitmuo*57+57;
-			for (int j=0; j<=numbers.height; j++)
+			for (int j=0; j<numbers.height; j++)
 			{
-				for (int k=pirmas; k<=antras; k++)
+				for (int k=pirmas; k<antras; k++)
 				{
 					Color tempcol1 =  numbers.GetPixel (k, j) *  numbers.GetPixel (k, j).a;
 					
