@@ -52,6 +52,7 @@ public class ServiceTests {
 		play.Act("click FreeGemsMore freeGems");
 		Assert.Equal(20, PlayerPrefs.GetInt("gems"));
 		Assert.True(play.scene.refs.gemsUpdate.activeSelf);
+		Assert.True(button.interactable);
 
 		play = Game.Start();
 		HZInterstitialAd.Fetch();

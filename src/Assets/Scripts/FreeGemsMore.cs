@@ -45,13 +45,12 @@ public class FreeGemsMore : MonoBehaviour {
 				Sounds.manager.GetComponent<Sounds>().GetComponents<AudioSource>()[35].mute = false;
 				FadeLavaSound.manager.GetComponent<AudioSource>().mute = false;
 				g.SetActive(true);
+				updateButton();
 				
 				if (ret == true) {
 					PlayerPrefs.SetInt("gems", (PlayerPrefs.GetInt("gems") + AdsManager.reward));
 					
 					PlayerPrefs.Save();
-					
-					updateButton();
 					
 					g.GetComponent<GemsUpdate>().updateGems();
 					g.transform.GetComponentInParent<Animator>().Play("gems_menu_addcoins", -1, 0);
