@@ -20,17 +20,16 @@ public class HitTrigger : MonoBehaviour {
             if (no != null) {
                 no.transform.GetComponent<SpriteRenderer> ().enabled = true;
             }
+            float scoreY = transform.position.y;
             if (transform.position.y > Camera.main.transform.position.y + 5) {
-                scoreText.transform.position = Camera.main.WorldToScreenPoint (new Vector3 (transform.position.x + 1.0f, transform.position.y - 2.0f, transform.position.z));
-            } else {
-                scoreText.transform.position = Camera.main.WorldToScreenPoint (new Vector3 (transform.position.x + 1.0f, transform.position.y, transform.position.z));
+                scoreY = transform.position.y - 2.0f;
             }
             if (transform.position.x > 1.5f) {
-                scoreText.transform.position = Camera.main.WorldToScreenPoint (new Vector3 (transform.position.x - 1.0f, transform.position.y, transform.position.z));
+                scoreText.transform.position = Camera.main.WorldToScreenPoint (new Vector3 (transform.position.x - 1.0f, scoreY, transform.position.z));
             } else if (transform.position.x < -1.5f) {
-                scoreText.transform.position = Camera.main.WorldToScreenPoint (new Vector3 (transform.position.x + 1.0f, transform.position.y, transform.position.z));
+                scoreText.transform.position = Camera.main.WorldToScreenPoint (new Vector3 (transform.position.x + 1.0f, scoreY, transform.position.z));
             } else {
-                scoreText.transform.position = Camera.main.WorldToScreenPoint (new Vector3 (transform.position.x + 1.0f, transform.position.y, transform.position.z));
+                scoreText.transform.position = Camera.main.WorldToScreenPoint (new Vector3 (transform.position.x + 1.0f, scoreY, transform.position.z));
             }
             GameObject.FindGameObjectWithTag ("Player").GetComponent<Animator> ().Play ("char1_idle");
             scoreText.Play ("in_game_score",-1,0f);
