@@ -37,7 +37,13 @@ public class SceneryTests {
 		float x = smoke.position.x;
 		play.Act("wait 1");
 		Assert.Equal(0.5f, Mathf.Abs(smoke.position.x - x), 2);
-		play.Act("wait 4");
+		float fastestFall = 0;
+		for (int frames = 0; frames < 240; frames++) {
+			var heights = thrown.Where(r => r != null).Select(r => (r, r.transform.position.y)).ToArray();
+			play.Act("wait 0.02");
+			foreach (var (r, y0) in heights) if (r != null) fastestFall = Mathf.Max(fastestFall, (y0 - r.transform.position.y) * 60);
+		}
+		Assert.InRange(fastestFall, 3, 5);
 		Assert.All(thrown, r => Assert.True(r == null));
 		Assert.True(rock == null);
 	}

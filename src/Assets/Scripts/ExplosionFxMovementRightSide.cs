@@ -26,8 +26,8 @@ public class ExplosionFxMovementRightSide : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		rotationSpeed = Random.Range(minRotationSpeed, maxRotationSpeed);
-		ySpeed = Random.Range(minYSpeed, maxYSpeed);
-		startYSpeed = xSpeed = Random.Range(minXSpeed, maxXSpeed);
+		startYSpeed = ySpeed = Random.Range(minYSpeed, maxYSpeed);
+		xSpeed = Random.Range(minXSpeed, maxXSpeed);
 	
 		
 	}
