@@ -64,6 +64,13 @@ public class SceneryTests {
 		Assert.Equal(-cam.position.x, cam.GetChild(0).localPosition.x, 3);
 		WaitFor(play, () => cam.position.x == 0, 1.2f);
 		Assert.Equal(new Vector3(0, 0.93f, 10).ToString(), cam.GetChild(0).localPosition.ToString());
+		int[] framesToNext = new int[3];
+		for (int i = 0; i < 3; i++)
+			for (int shakes = quake.oneShots; quake.oneShots == shakes; framesToNext[i]++) {
+				Assert.True(framesToNext[i] < 11 * 60);
+				play.Act("wait 0.02");
+			}
+		Assert.NotEqual(framesToNext[1], framesToNext[2]);
 	}
 
 	[Fact]

@@ -58,6 +58,7 @@ public class CameraShake : MonoBehaviour {
 					Camera.main.transform.GetChild(1).transform.localPosition = new Vector3 (0, 0, 11);
 					shaking = false;
 					timerOverall = 0;
+					gap = Random.Range (minGapSeconds, maxGapSeconds);
 					tempSkaitliukas = -1;
 				}
 			}
