@@ -22,4 +22,13 @@ static class Game {
 		}
 		return play;
 	}
+
+	// Plays frames until done, which must come within the given seconds.
+	public static Play WaitFor(this Play play, Func<bool> done, float seconds) {
+		for (int frames = (int)(seconds * 60); !done(); frames--) {
+			Assert.True(frames > 0, "waited " + seconds + " s");
+			play.Act("wait 0.02");
+		}
+		return play;
+	}
 }

@@ -87,9 +87,8 @@ public class RoundTests {
 		play.Act("wait 0.5");
 		Assert.Equal(edge, (driller.position - circle.position).magnitude, 3);
 		Assert.NotEqual(before.x, driller.position.x);
-		for (int frames = 0; driller.position.y - circle.position.y < 0.99f * edge; frames++) { Assert.True(frames < 600); play.Act("wait 0.02"); }
-		play.Act("tap");
-		for (int frames = 0; driller.position.y <= Camera.main.transform.position.y + 5; frames++) { Assert.True(frames < 100); play.Act("wait 0.02"); }
+		play.WaitFor(() => driller.position.y - circle.position.y >= 0.99f * edge, 10).Act("tap");
+		play.WaitFor(() => driller.position.y > Camera.main.transform.position.y + 5, 1.5f);
 		Vector3 high = Camera.main.WorldToScreenPoint(Host.Find("drill").transform.position - new Vector3(0, 2, 0));
 		play.Act("touch drill circle");
 		Assert.Equal(2, Refs.score);

@@ -1,6 +1,5 @@
 // Hazards and scenery: explosions and rocks, the camera's shake and climb, lava bubbles and their
 // sound, smoke, the scrolling background, and what falls below the camera (job J11).
-using System;
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -8,13 +7,6 @@ using Xunit;
 
 public class SceneryTests {
 	static readonly string[] ToScore = { "click Play startGame", "event MainMenu playNext", "event MainMenu disable", "tap", "wait 0.2", "touch drill circle" };
-
-	static void WaitFor(Play play, Func<bool> done, float seconds) {
-		for (int frames = (int)(seconds * 60); !done(); frames--) {
-			Assert.True(frames > 0, "waited " + seconds + " s");
-			play.Act("wait 0.02");
-		}
-	}
 
 	[Fact]
 	public void J11_ExplosionsAndCirclesThrowRocks() {
@@ -25,7 +17,7 @@ public class SceneryTests {
 		play.Act("wait 1.6");
 		Assert.True(rock.position.y < y);
 		Assert.True(Host.FindAll("rock(Clone)").Count() > 8);
-		WaitFor(play, () => Host.Find("explosion(Clone)") != null, 6.5f);
+		play.WaitFor(() => Host.Find("explosion(Clone)") != null, 6.5f);
 		play.Act("wait 0.02");
 		Transform explosion = Host.Find("explosion(Clone)").transform;
 		Assert.Equal(explosion.localScale.x > 0 ? -2.8125f : 2.8125f, explosion.position.x, 3);
@@ -58,11 +50,11 @@ public class SceneryTests {
 		Assert.Equal(1.4f, cam.position.y - y, 1);
 		Assert.True(background.mainTextureOffset.y > 0);
 		AudioSource quake = Sounds.manager.GetComponents<AudioSource>()[15];
-		WaitFor(play, () => quake.oneShots > 0, 15);
+		play.WaitFor(() => quake.oneShots > 0, 15);
 		Assert.True(cam.position.y > 5);
 		Assert.Equal(0.1f, Mathf.Abs(cam.position.x), 3);
 		Assert.Equal(-cam.position.x, cam.GetChild(0).localPosition.x, 3);
-		WaitFor(play, () => cam.position.x == 0, 1.2f);
+		play.WaitFor(() => cam.position.x == 0, 1.2f);
 		Assert.Equal(new Vector3(0, 0.93f, 10).ToString(), cam.GetChild(0).localPosition.ToString());
 		int[] framesToNext = new int[3];
 		for (int i = 0; i < 3; i++)
@@ -109,9 +101,9 @@ public class SceneryTests {
 		AudioSource box = Host.Find("electric_box(Clone)").GetComponent<AudioSource>();
 		Vector3 offset = box.transform.position - Camera.main.transform.position;
 		Assert.Equal(0.45f - new Vector2(offset.x, offset.y).magnitude * 0.07f, box.volume, 3);
-		WaitFor(play, () => gem == null, 12);
+		play.WaitFor(() => gem == null, 12);
 		Assert.True(gem.transform.position.y + 2 < Camera.main.transform.position.y - 5 + 0.1f);
-		WaitFor(play, () => box == null, 25);
+		play.WaitFor(() => box == null, 25);
 		Assert.True(box.transform.position.y < Camera.main.transform.position.y - 7 + 0.1f);
 	}
 }
